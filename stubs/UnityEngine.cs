@@ -16,6 +16,7 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
 
+		// Copies the name and tag: the game instantiates only plain placeholders.
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
 			var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
