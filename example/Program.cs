@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	const string usage = "Commands: frames N | tap STYLE [N] | shoot NAME | tapat X Y | drag DX | key Escape | screen | objects";
 
@@ -57,7 +57,7 @@ static class Program
 	}
 
 	// Taps where the main camera sees the object.
-	static void Shoot(string name)
+	public static void Shoot(string name)
 	{
 		var target = Host.Objects.FirstOrDefault(o => o.name == name);
 		var point = target == null || Camera.main == null ? Vector3.zero : Camera.main.WorldToScreenPoint(target.transform.position);

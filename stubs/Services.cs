@@ -65,7 +65,7 @@ namespace UnityEngine
 		{
 			LoadLevel(name);
 			Host.loadDelay = 1;
-			return Host.loadingOperation = new AsyncOperation();
+			return new AsyncOperation();
 		}
 
 		public static void OpenURL(string url) { Console.WriteLine("Opened " + url); }
@@ -92,7 +92,7 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved }
 	public enum KeyCode { Escape }
 
 	public struct Touch

@@ -153,7 +153,7 @@ namespace UnityEngine
 		internal void Step()
 		{
 			if (done || steppedFrame == Host.frame || Time.time < resumeAt
-			    || wait is Coroutine c && !c.done || wait is AsyncOperation a && !a.isDone)
+			    || wait is Coroutine c && !c.done || wait is AsyncOperation)
 				return;
 			steppedFrame = Host.frame;
 			try { done = !routine.MoveNext(); }
@@ -171,10 +171,8 @@ namespace UnityEngine
 	}
 	public class WaitForFixedUpdate { }
 	public class WaitForEndOfFrame { }
-	public class AsyncOperation
-	{
-		public bool isDone { get; internal set; }
-	}
+	// A coroutine that waits on a scene load waits until the load ends it with its scene.
+	public class AsyncOperation { }
 
 	public static class Host
 	{
@@ -183,7 +181,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, (int index, Action build)> scenes = new Dictionary<string, (int, Action)>();
 		internal static string loading;
 		internal static int loadDelay;
-		internal static AsyncOperation loadingOperation;
 		internal static int frame;
 		internal static string pressStyle;
 		internal static int pressCount;
@@ -273,12 +270,7 @@ namespace UnityEngine
 			Input.mouseDown = false;
 			Input.touches = new Touch[0];
 			Input.keyUp = null;
-			if (loading != null && loadDelay-- <= 0)
-			{
-				Load(loading);
-				if (loadingOperation != null) loadingOperation.isDone = true;
-				loadingOperation = null;
-			}
+			if (loading != null && loadDelay-- <= 0) Load(loading);
 		}
 
 		static void Run(List<MonoBehaviour> scripts, string method)

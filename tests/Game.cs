@@ -43,12 +43,6 @@ static class Game
 	public static bool Shows(string drawn) { return Host.screen.Contains(drawn); }
 	public static int Count(string drawn) { return Host.screen.Count(s => s == drawn); }
 
-	public static void Shoot(string name)
-	{
-		var point = Camera.main.WorldToScreenPoint(At(name));
-		Host.Tap(point.x, point.y);
-	}
-
 	// Stops a wolf's walk, leaves it a few frames at that place and kills it there.
 	public static void KillAt(string name, float x, float z)
 	{

@@ -46,7 +46,7 @@ public class LevelTests
 		Assert.DoesNotContain("texture bullet_empty", Host.screen);
 		Host.Frames(90);
 		Assert.Equal(4, Game.Count("texture bullet_filled"));
-		Game.Shoot("wolf");
+		Program.Shoot("wolf");
 		Assert.Equal(5, Gun.bullet_shooted);
 		Assert.True(Game.Get<Rigidbody>("wolf").isKinematic);
 	}
@@ -56,7 +56,7 @@ public class LevelTests
 	{
 		Game.Play(1);
 		Host.Frames(10);
-		Game.Shoot("wolf");
+		Program.Shoot("wolf");
 		var body = Game.At("wolf");
 		Host.Frames(30);
 		Assert.Equal(body, Game.At("wolf"));
@@ -68,7 +68,7 @@ public class LevelTests
 		Game.Get<wolf_dead>("wolf").dead();
 		Assert.Equal(2, game_gui.wolves_no);
 		Assert.Equal(1, game_status.game_points);
-		Game.Shoot("rabbit");
+		Program.Shoot("rabbit");
 		Assert.False(Game.Get<rabbit_running>("rabbit").enabled || Game.Get<rabbit_run_from_beast>("rabbit").enabled);
 		Host.Frame();
 		Assert.True(Game.Get<Animation>("rabbit").IsPlaying("death"));
@@ -100,7 +100,7 @@ public class LevelTests
 		Assert.Equal("1", Host.scene);
 		foreach (var wolf in new[] { "wolf", "patrol_wolf", "howling_wolf" })
 		{
-			Game.Shoot(wolf);
+			Program.Shoot(wolf);
 			Host.Frames(10);
 		}
 		Host.Frames(60);
@@ -287,11 +287,11 @@ public class LevelTests
 		var board = Game.Find("target_board").transform;
 		for (int i = 0; i < 5; i++)
 		{
-			Game.Shoot("target_board");
+			Program.Shoot("target_board");
 			Host.Frames(100);
 		}
 		Assert.True(board.forward.y < 0.01f);
-		Game.Shoot("target_board");
+		Program.Shoot("target_board");
 		Host.Frames(30);
 		Assert.True(board.forward.y > 0.99f);
 		var player = Game.Find("Player").transform;
