@@ -146,7 +146,11 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text, GUIStyle style) { Host.drawing.Add("label " + text); }
 		public static void DrawTexture(Rect position, Texture image) { Host.drawing.Add("texture " + image.name); }
-		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
+		{
+			Host.drawing.Add("scroll " + scrollPosition.x + " " + scrollPosition.y);
+			return scrollPosition;
+		}
 		public static void EndScrollView() { }
 	}
 }
