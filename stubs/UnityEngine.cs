@@ -188,7 +188,7 @@ namespace UnityEngine
 
 		public static string scene { get; private set; }
 		public static bool quit;
-		// What OnGUI drew in the last frame: "button STYLE", "label TEXT", "texture NAME".
+		// What OnGUI drew in the last frame: "button STYLE", "label TEXT", "texture NAME", "scroll X Y".
 		public static List<string> screen { get; private set; } = new List<string>();
 		public static IEnumerable<GameObject> Objects => objects.Where(o => o.activeInHierarchy);
 
