@@ -491,6 +491,7 @@ public class MainMenu : MonoBehaviour {
 					}
 					Camera.main.SendMessage ("Click");
 					guns_obj.SetActive(false);
+					weapon_selection = false;
 					level_selection = true;
 					if (JalleraAndIOSWrapper.instance.isInterstitialLoaded ()) {
 						JalleraAndIOSWrapper.instance.interstitialAdShow ();

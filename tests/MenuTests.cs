@@ -78,6 +78,11 @@ public class MenuTests
 		Host.Press("hunt");
 		Assert.Equal(2, MainMenu.gun_no);
 		Assert.True(Game.Shows("texture map"));
+		Host.Frame();
+		Assert.False(Game.Shows("texture weapons_tex"));
+		Host.Press("back");
+		Host.Frame();
+		Assert.True(Game.Shows("button hunt"));
 	}
 
 	[Fact]
