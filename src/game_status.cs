@@ -43,13 +43,11 @@ public class game_status : MonoBehaviour {
 	public void player_lost(){
 		if(blur != null){
 			blur.enabled = true;
-			if(player == null){
-				player = GameObject.FindGameObjectWithTag("Player");
-			}
-			// Here and in celebrate, game_finished is sent only when a BlurEffect was found on the
-			// camera.
-			player.SendMessage("game_finished",false);
 		}
+		if(player == null){
+			player = GameObject.FindGameObjectWithTag("Player");
+		}
+		player.SendMessage("game_finished",false);
 	}
 
 	IEnumerator celebrate(){
@@ -58,8 +56,8 @@ public class game_status : MonoBehaviour {
 
 		if(blur != null){
 			blur.enabled = true;
-			player.SendMessage("game_finished",true);
 		}
+		player.SendMessage("game_finished",true);
 	}
 
 	public void make_blur(){

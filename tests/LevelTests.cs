@@ -116,6 +116,12 @@ public class LevelTests
 		Host.Frame();
 		Assert.Equal("main_menu", Host.scene);
 		Assert.True(Game.Shows("texture map") && Game.Shows("label 2"));
+		Host.Load("1");
+		Game.Get<game_status>("game_status").FPSCamera = new GameObject("plain_camera").AddComponent<Camera>();
+		Host.Frame();
+		game_status.game_points = 3;
+		Host.Frames(130);
+		Assert.True(Game.Shows("texture level_success_tex"));
 	}
 
 	[Fact]
@@ -156,9 +162,12 @@ public class LevelTests
 		Assert.Contains(Host.screen, s => s.StartsWith("label Target Escaped"));
 		Assert.False(Game.Get<Gun>("gun").enabled);
 		Host.Press("restart");
+		Game.Get<game_status>("game_status").FPSCamera = new GameObject("plain_camera").AddComponent<Camera>();
 		Host.Frame();
 		Assert.False(Game.Lost());
 		Assert.True(Game.At("wolf").z > 39.9f);
+		Host.Frames(700);
+		Assert.True(Game.Lost());
 	}
 
 	[Fact]
