@@ -10,8 +10,9 @@ public class gun_controller : MonoBehaviour {
 	public Texture mk_24_2;
 	// Use this for initialization
 	void OnEnable () {
-		mk_11 = GameObject.FindGameObjectWithTag("mk11");
-		mk_24 = GameObject.FindGameObjectWithTag("mk24");
+		// The tag lookup finds active objects only, so a model hidden by an earlier enable is kept.
+		if(!mk_11) mk_11 = GameObject.FindGameObjectWithTag("mk11");
+		if(!mk_24) mk_24 = GameObject.FindGameObjectWithTag("mk24");
 		// Both models are hidden first. Guns 1 and 2 use mk_11 and guns 3 and 4 use mk_24, each
 		// with its own texture; any other gun_no leaves both models hidden.
 		mk_11.SetActive(false);
