@@ -38,6 +38,9 @@ public class rabbit_run_from_beast : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if (game_gui.is_paused) {
+			return;
+		}
 	
 		if (see) {
 			if (!GetComponent<Animation> ().IsPlaying (see_animation)) {

@@ -36,6 +36,9 @@ public class rabbit_running : MonoBehaviour {
 	bool finish_the_job;
 	// Update is called once per frame
 	void Update () {
+		if (game_gui.is_paused) {
+			return;
+		}
 
 		// con_i_z and con_f_z sit inside the run range (200 and 182 against 202 and 180), so the
 		// turn happens before the target is reached and the rabbit never stalls at an end.

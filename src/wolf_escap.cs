@@ -55,6 +55,9 @@ public class wolf_escap : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		if (game_gui.is_paused) {
+			return;
+		}
 
 		if (run_permission) {
 

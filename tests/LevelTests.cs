@@ -15,8 +15,10 @@ public class LevelTests
 		Assert.True(Game.Get<BlurEffect>("Camera").enabled);
 		Assert.Contains("Ad: interstitial shown", Game.log.ToString());
 		var wolf = Game.At("wolf");
+		var rabbit = Game.At("rabbit");
 		Host.Frames(60);
 		Assert.Equal(wolf, Game.At("wolf"));
+		Assert.Equal(rabbit, Game.At("rabbit"));
 		Host.Press("Resume");
 		Host.Frame();
 		Assert.False(Game.Get<BlurEffect>("Camera").enabled);
@@ -196,6 +198,12 @@ public class LevelTests
 		Host.Frames(60);
 		Assert.True(Vector3.Distance(Game.At("howling_wolf"), Game.At("escape_left")) < left - 3);
 		Assert.False(Game.Get<moving_between_points>("patrol_wolf").enabled);
+		Host.Press("pauseBtn");
+		var patrol = Game.At("patrol_wolf");
+		Host.Frames(400);
+		Assert.Equal(patrol, Game.At("patrol_wolf"));
+		Assert.False(Game.Lost());
+		Host.Press("Resume");
 		Host.Frames(400);
 		Assert.True(Game.Lost());
 	}
@@ -230,6 +238,17 @@ public class LevelTests
 		Host.Frames(60);
 		Assert.True(Game.At("rabbit").z > 8);
 		Assert.True(Vector3.Distance(Game.At("wolf"), Game.At("rabbit")) < 1);
+		Game.Play(1);
+		Game.Get<wolf_walking_target>("wolf").enabled = false;
+		Game.Find("wolf").transform.position = new Vector3(0, 0, 6);
+		Host.Frames(900);
+		Host.Press("pauseBtn");
+		var rabbit = Game.At("rabbit");
+		Host.Frames(60);
+		Assert.Equal(rabbit, Game.At("rabbit"));
+		Host.Press("Resume");
+		Host.Frames(60);
+		Assert.True(Game.At("rabbit").z > rabbit.z + 2);
 	}
 
 	[Fact]
