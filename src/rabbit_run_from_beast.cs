@@ -75,7 +75,7 @@ public class rabbit_run_from_beast : MonoBehaviour {
 			run_for_life = true;
 			// The beast receives a "triggered" message carrying this rabbit's transform and can
 			// begin the chase.
-			beast.SendMessage ("triggered", transform);
+			if (beast != null) beast.SendMessage ("triggered", transform);
 		}
 
 	}

@@ -14,7 +14,8 @@ public class rabbit_running : MonoBehaviour {
 	public bool stand_and_watch;
 	bool flag_reverse;
 	bool die;
-	Transform start_transform;
+	Vector3 start_position;
+	Quaternion start_rotation;
 	bool is_dead_body;
 
 	rabbit_run_from_beast obj1;
@@ -22,9 +23,9 @@ public class rabbit_running : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// This keeps a reference to the same live transform, not a copy, so bealive puts the
-		// rabbit back where it already is.
-		start_transform = transform;
+		// The start place is copied, so bealive puts the rabbit back there.
+		start_position = transform.position;
+		start_rotation = transform.rotation;
 
 		if( stand_and_watch)
 		{
@@ -88,8 +89,8 @@ public class rabbit_running : MonoBehaviour {
 		yield return new WaitForSeconds (1.5f);
 	
 		die= false;
-		transform.position = start_transform.position;
-		transform.localRotation = start_transform.rotation;
+		transform.position = start_position;
+		transform.localRotation = start_rotation;
 
 	}
 }
