@@ -291,7 +291,7 @@ public class MainMenu : MonoBehaviour {
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), loading_screen);
 			// The spinner rotates about a point 150 pixels below screen centre, matching where its
 			// texture is drawn.
-			Vector2 pivot = new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2 + 150));
+			Vector2 pivot = new Vector2(Screen.width / 2, Screen.height / 2 + 150);
 			GUIUtility.RotateAroundPivot(rotAngle % 360, pivot);
 			GUI.DrawTexture(new Rect((Screen.width - size) / 2f, (Screen.height - size) / 2f + 150f, size, size), loadingTexture);
 		}
