@@ -20,8 +20,8 @@ public class game_gui : MonoBehaviour {
 	bool won;
 	GameObject player;
 	Gun gun_object;
-	FPSInputController obj1;
-	FPSController obj2;
+	FPSInputController fps_input_controller;
+	FPSController fps_controller;
 	game_status obj_for_blur;
 	int points;
 	bool win_animation = false;
@@ -117,8 +117,8 @@ public class game_gui : MonoBehaviour {
 		flag_reloading = false;
 		player = GameObject.FindGameObjectWithTag ("Player");
 		gun_object = GameObject.FindGameObjectWithTag ("gun").GetComponent<Gun> ();
-		obj1 = player.GetComponent<FPSInputController> ();
-		obj2 = player.GetComponent<FPSController> ();
+		fps_input_controller = player.GetComponent<FPSInputController> ();
+		fps_controller = player.GetComponent<FPSController> ();
 		obj_for_blur = GameObject.FindGameObjectWithTag ("game_status").GetComponent<game_status> ();
 		Screen.orientation = ScreenOrientation.LandscapeRight;
 		// Copies the counts set in the inspector into the statics that the HUD shows; the HUD line
@@ -330,8 +330,8 @@ public class game_gui : MonoBehaviour {
 
 			//disabling scripts
 			gun_object.enabled = false;
-			obj1.enabled = false;
-			obj2.enabled = false;
+			fps_input_controller.enabled = false;
+			fps_controller.enabled = false;
 
 			//winning point calculation
 			if(status_of_game){
