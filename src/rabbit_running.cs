@@ -18,7 +18,7 @@ public class rabbit_running : MonoBehaviour {
 	Quaternion start_rotation;
 	bool is_dead_body;
 
-	rabbit_run_from_beast obj1;
+	rabbit_run_from_beast run_from_beast;
 
 	// Use this for initialization
 	void Start () {
@@ -29,9 +29,9 @@ public class rabbit_running : MonoBehaviour {
 
 		if( stand_and_watch)
 		{
-			// obj1 is only looked up for watching rabbits, which are the only ones that reach the
-			// branch calling it.
-			obj1 = gameObject.GetComponent<rabbit_run_from_beast>();
+			// run_from_beast is only looked up for watching rabbits, which are the only ones that
+			// reach the branch calling it.
+			run_from_beast = gameObject.GetComponent<rabbit_run_from_beast>();
 		}
 	}
 	bool finish_the_job;
@@ -50,7 +50,7 @@ public class rabbit_running : MonoBehaviour {
 		} else if (transform.position.z < con_f_z && flag_reverse && stand_and_watch && !finish_the_job) {
 			transform.LookAt(new Vector3(transform.position.x,transform.position.y,intial_z));
 			// The flee point is 100 units past intial_z along the same x and y.
-			obj1.see_and_run(new Vector3(transform.position.x, transform.position.y, intial_z+100.0f));
+			run_from_beast.see_and_run(new Vector3(transform.position.x, transform.position.y, intial_z+100.0f));
 			finish_the_job= true;
 			// This script turns itself off so its movement no longer competes with the flee
 			// movement.
