@@ -389,7 +389,7 @@ public class MainMenu : MonoBehaviour {
 
 			if(info_)
 			{
-				GUI.DrawTexture(new Rect(0f,0f,1280f,800f), info_screen);
+				GUI.DrawTexture(new Rect(0f,0f,native_width,native_height), info_screen);
 
 				if(GUI.Button(weapons_backR, string.Empty, back))
 				{

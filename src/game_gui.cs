@@ -248,7 +248,7 @@ public class game_gui : MonoBehaviour {
 			//if the game is finished. either by winning or losing
 			if(game_end){ 
 				//showing the game end screen
-				GUI.DrawTexture(new Rect(0, 0, 1280, 800), level_end_screen);
+				GUI.DrawTexture(new Rect(0, 0, native_width, native_height), level_end_screen);
 				GUI.DrawTexture(hunt_logoR, hunt_logo);
 				//if the player won the game
 				if(won){ 
